@@ -16,6 +16,7 @@ public class EnemyController : MonoBehaviour {
 	private float enemyCurrentTime;
 	public GameObject gunAI;
 	private float destinationChangeRate = 10;
+	public float health = 1;
 
 	// Use this for initialization
 	void Start () {
@@ -71,6 +72,19 @@ public class EnemyController : MonoBehaviour {
 	}
 
 
+	// Sent by the player's bullets (UFPS). A kill counts toward the goal and the wave, and scores.
+	void Damage(float damage)
+	{
+		health -= damage;
+		if(health > 0) return;
+		GameController.enemyDeathCounter++;
+		GameController.waveIndexCounter++;
+		GameController.addScore = true;
+		GameController.updateEnemiesCount();
+		Destroy(gameObject);
+	}
+
+
 	void fireAtPlayer()
 	{
 		// Shots are limited to one per enemyFireRate seconds; calls made between shots do nothing.
@@ -88,6 +102,7 @@ public class EnemyController : MonoBehaviour {
 					if(GameController.playerHealthBarWidth > 2)
 					{
 						GameController.playerHealthBarWidth = GameController.playerHealthBarWidth-1;
+						GameController.updatePlayerHealthBar();
 					}
 				}
 				

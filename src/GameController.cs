@@ -34,10 +34,7 @@ public class GameController : MonoBehaviour {
 	public GameObject[] weapons;
 	void Awake () 
 	{
-		// The static value is never reset, so the medic-kit bonus adds up again each time the
-		// scene loads.
-		heathMultiplier +=PlayerPrefs.GetInt("MedicKits") * 5;
-		GameObject.Find("PlayerController").GetComponent<vp_FPPlayerDamageHandler>().MaxHealth = heathMultiplier;
+		GameObject.Find("PlayerController").GetComponent<vp_FPPlayerDamageHandler>().MaxHealth = heathMultiplier + PlayerPrefs.GetInt("MedicKits") * 5;
 		if(GameObject.Find("SoundController"))
 		{
 			Destroy(GameObject.Find("SoundController").GetComponent<AudioListener>());

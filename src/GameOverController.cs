@@ -52,6 +52,12 @@ public class GameOverController : MonoBehaviour {
 		if(PlayerPrefs.GetInt("isFromStage05") == 1)
 		PlayerPrefs.SetInt("unloackedLevelsStage05",PlayerPrefs.GetInt("missionComplete") == 1 && PlayerPrefs.GetInt("currentLevel") == PlayerPrefs.GetInt("unloackedLevelsStage05") ? PlayerPrefs.GetInt("unloackedLevelsStage05") + 1 : PlayerPrefs.GetInt("unloackedLevelsStage05"));
 
+		if(PlayerPrefs.GetInt("isFromStage06") == 1)
+		PlayerPrefs.SetInt("unloackedLevelsStage06",PlayerPrefs.GetInt("missionComplete") == 1 && PlayerPrefs.GetInt("currentLevel") == PlayerPrefs.GetInt("unloackedLevelsStage06") ? PlayerPrefs.GetInt("unloackedLevelsStage06") + 1 : PlayerPrefs.GetInt("unloackedLevelsStage06"));
+
+		if(PlayerPrefs.GetInt("isFromStage07") == 1)
+		PlayerPrefs.SetInt("unloackedLevelsStage07",PlayerPrefs.GetInt("missionComplete") == 1 && PlayerPrefs.GetInt("currentLevel") == PlayerPrefs.GetInt("unloackedLevelsStage07") ? PlayerPrefs.GetInt("unloackedLevelsStage07") + 1 : PlayerPrefs.GetInt("unloackedLevelsStage07"));
+
 
 		// Next is offered only after a win below level 5.
 		nextButton.SetActive(PlayerPrefs.GetInt("missionComplete") == 1 && PlayerPrefs.GetInt("currentLevel") < 5  ? true : false);

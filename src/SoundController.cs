@@ -30,7 +30,7 @@ public class SoundController : MonoBehaviour {
 		if(PlayerPrefs.HasKey("enableSound")){
 			if(PlayerPrefs.GetInt("enableSound") == 1){
 				PlayerPrefs.SetInt("enableSound",1);
-				toggleSoundOn = true;
+				toggleSoundOn = false;
 				turnAudioSourcesOn();
 				// Sprites are hidden by moving them to x = -3000 rather than by disabling them.
 				GameObject.Find("SoundOn").transform.localPosition = new Vector3(0f,0f,0f);
@@ -38,7 +38,7 @@ public class SoundController : MonoBehaviour {
 
 			}else{
 				PlayerPrefs.SetInt("enableSound",0);
-				toggleSoundOn = false;
+				toggleSoundOn = true;
 				turnAudioSourcesOff();
 				GameObject.Find("SoundOn").transform.localPosition = new Vector3(-3000f,0f,0f);
 				GameObject.Find("SoundOff").transform.localPosition = new Vector3(0f,0f,0f);
@@ -46,7 +46,7 @@ public class SoundController : MonoBehaviour {
 			PlayerPrefs.SetInt("enableSound",PlayerPrefs.GetInt("enableSound"));
 		}else{
 			PlayerPrefs.SetInt("enableSound",1);
-			toggleSoundOn = true;
+			toggleSoundOn = false;
 			turnAudioSourcesOn();
 		}
 
