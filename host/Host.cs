@@ -15,7 +15,11 @@ public static class Host
 	{
 		Start(args.Length > 0 ? args[0] : "Menu");
 		string line;
-		while (!Engine.quit && (line = Console.ReadLine()) != null) Execute(line);
+		while (!Engine.quit && (line = Console.ReadLine()) != null)
+		{
+			try { Execute(line); }
+			catch (Exception e) { Console.WriteLine("cannot do \"" + line + "\": " + e.Message); }
+		}
 	}
 
 	/// <summary>Starts the game afresh at the named scene and runs its first frame.</summary>
@@ -70,7 +74,9 @@ public static class Host
 	/// <summary>An object of the scene by name, an active one first.</summary>
 	static GameObject Named (string name)
 	{
-		return Engine.scene.Where(o => o.name == name).OrderBy(o => !o.activeInHierarchy).First();
+		GameObject go = Engine.scene.Where(o => o.name == name).OrderBy(o => !o.activeInHierarchy).FirstOrDefault();
+		if (go == null) throw new ArgumentException("no object named " + name);
+		return go;
 	}
 
 	/// <summary>One frame; then an enemy whose mesh plays Fire_squat gets that clip's fireAtPlayer event.</summary>

@@ -245,6 +245,8 @@ public static class Scenes
 			s.slot = slot;
 		}
 		Make("EquipRandomItem").AddComponent<EquipRandomItem>().equipment = equipment;
+		// A stand that wears what its EquipItems lists, with no InvEquipment of its own to begin with.
+		Make("Mannequin").AddComponent<EquipItems>().itemIDs = new[] { 5 };
 
 		UIItemStorage storage = Make("Backpack").AddComponent<UIItemStorage>();
 		storage.maxItemCount = 3;

@@ -20,6 +20,7 @@ public class InventoryTests : HostTest
 			Assert.InRange(item.itemLevel, item.baseItem.minItemLevel, item.baseItem.maxItemLevel);
 		});
 		Assert.Null(Object("Hero").GetComponent<EquipItems>());
+		Assert.Equal("Armor", Object("Mannequin").GetComponent<InvEquipment>().GetItem(InvBaseItem.Slot.Body).baseItem.name);
 		Assert.Equal(sword.name, Text("WeaponSlot"));
 	}
 
