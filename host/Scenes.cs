@@ -179,7 +179,7 @@ public static class Scenes
 		for (int i = 0; i < g.playerPosition.Length; i++)
 		{
 			g.playerPosition[i] = Make("PlayerPosition" + (i + 1));
-			g.playerPosition[i].transform.position = new Vector3(0f, 0f, i);
+			g.playerPosition[i].transform.position = new Vector3(0f, 0f, i * 0.5f);
 		}
 		// The weapons lie spinning where the player starts.
 		g.weapons = new[] { "Pistol", "Rapture", "M16", "ShotGun", "Grenade" }.Select(w => Make(w)).ToArray();

@@ -37,8 +37,8 @@ public class GamePlayTests : HostTest
 		Assert.False(Active("RadarCameraMasked"));
 		Assert.Equal("0 / 16", Text("EnemiesCountLabel"));
 		Assert.Equal(13, Enemies().Count(e => e.name.StartsWith("Soldier")));
-		Assert.Equal(new Vector3(0f, 0f, 2f), Object("PlayerController").transform.position);
-		Assert.Equal(new Vector3(0f, 0f, 2f), Object("M16(Clone)").transform.position);
+		Assert.Equal(new Vector3(0f, 0f, 1f), Object("PlayerController").transform.position);
+		Assert.Equal(new Vector3(0f, 0f, 1f), Object("M16(Clone)").transform.position);
 		Assert.DoesNotContain(Engine.scene, o => o.name == "Rapture(Clone)");
 		Assert.False(Object("SoundController").GetComponent<AudioSource>().isPlaying);
 		Type("wait 5.1");
