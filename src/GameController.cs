@@ -52,6 +52,7 @@ public class GameController : MonoBehaviour {
 	void Start () 
 	{	
 		PlayerPrefs.SetInt("missionComplete" , 0);
+		PlayerPrefs.SetInt("Score" , 0);
 		
 		enemyDeathCounter = 0;
 		waveIndexCounter = 0;

@@ -616,6 +616,7 @@ public class MenuController : MonoBehaviour
 			}
 
 			currentActiveMissionsPanel = currentLevelClicked;
+			sceneCounter = 3;
 
 			StartCoroutine(activeMissionsPanel());
 		}

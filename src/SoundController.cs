@@ -123,7 +123,7 @@ public class SoundController : MonoBehaviour {
 	public void playButtonBulletSound(){
 		buttonSource.volume = 1f;
 		buttonSource.clip = buttonClip;
-		buttonSource.PlayOneShot(buttonClip);
+		buttonSource.PlayOneShot(startButtonBulletClip);
 	}
 
 	public void playEnemyFireSound(){

@@ -72,7 +72,8 @@ public class GamePlayTests : HostTest
 	[Fact]
 	public void EnemyFireLowersTheHealthBarUntilTheMissionIsLost ()
 	{
-		Play("GamePlayRegion01", "currentLevel=1", "wait 8");
+		// The mission before scored 1200; this one scores nothing.
+		Play("GamePlayRegion01", "currentLevel=1 Score=1200 Points=500", "wait 8");
 		UISprite bar = Object("PlayerHealthBar").GetComponent<UISprite>();
 		int width = bar.width;
 		Assert.InRange(width, 3, 249);
@@ -83,6 +84,8 @@ public class GamePlayTests : HostTest
 		Assert.Equal(0, Key("missionComplete"));
 		Assert.Equal("GameOver", Engine.sceneName);
 		Assert.True(Active("MissionFailed"));
+		Assert.Equal("0", Text("ScoreValue"));
+		Assert.Equal(500, Key("Points"));
 	}
 
 	[Fact]

@@ -49,8 +49,9 @@ public class MenuTests : HostTest
 		Assert.True(Active("LevelsPanel"));
 		Assert.Equal(Vector3.zero, Object("LevelsPanel").transform.localPosition);
 		Assert.Equal(Vector3.zero, Object("MissionsPanel01").transform.localPosition);
-		Type("backToLevels", "wait 1");
-		Assert.False(Active("MissionsPanel01"));
+		// A picked stage's mission list: Back returns to the stage list.
+		Type("levelmethod 3", "wait 1.5", "backButton", "wait 1.5");
+		Assert.False(Active("MissionsPanel03"));
 		Assert.True(Active("LevelsPanel"));
 		Type("key Escape", "wait 2");
 		Assert.False(Active("LevelsPanel"));
@@ -200,5 +201,7 @@ public class MenuTests : HostTest
 		Assert.All(sources, s => { Assert.False(s.mute); Assert.Equal(0.3f, s.volume); });
 		Type("settingMethod");
 		Assert.Equal("ButtonClick", sources[1].oneShot.name);
+		Type("playMethod");
+		Assert.Equal("BulletClick", sources[1].oneShot.name);
 	}
 }
