@@ -124,6 +124,8 @@ public class GameOverController : MonoBehaviour {
 	public void restartMethod()
 	{
 		GameObject.Find("SoundController").GetComponent<SoundController>().playButtonsSound();
+		// Start moved currentLevel on after a win; a replay goes back to the level just played.
+		PlayerPrefs.SetInt("currentLevel" , PlayerPrefs.GetInt("missionComplete") == 1 ? PlayerPrefs.GetInt("currentLevel") -1 : PlayerPrefs.GetInt("currentLevel"));
 		Application.LoadLevel("Loading");
 	}
 	

@@ -883,7 +883,7 @@ public class MenuController : MonoBehaviour
 				isNotFromNextPreviousButtons = true;
 				currentLevelClicked = 3;
 				levelmethod();
-			}else if (currentLevelClicked == 3) {
+			}else if (levelsScrollView.GetComponent<SpringPanel>().target.x <= -1208f && levelsScrollView.GetComponent<SpringPanel>().target.x >= -1212f) {
 				levelsScrollView.GetComponent<SpringPanel>().target.x = -1670f;
 				levelsScrollView.GetComponent<SpringPanel>().enabled = true;
 				isNotFromNextPreviousButtons = true;

@@ -9,8 +9,8 @@ public class RotateThisGO : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// Turns 50 degrees every frame, so spin speed rises and falls with frame rate.
-		transform.RotateAround (transform.position, Vector3.up, 50f);
+		// Turns 50 degrees a second, whatever the frame rate.
+		transform.RotateAround (transform.position, Vector3.up, 50f * Time.deltaTime);
 	
 	}
 }

@@ -115,20 +115,20 @@ public class SoundController : MonoBehaviour {
 	}
 
 	public void playButtonsSound(){
-		buttonSource.volume = 1f;
+		buttonSource.volume = PlayerPrefs.GetFloat("SoundVolume");
 		buttonSource.clip = buttonClip;
 		buttonSource.PlayOneShot(buttonClip);
 	}
 
 	public void playButtonBulletSound(){
-		buttonSource.volume = 1f;
+		buttonSource.volume = PlayerPrefs.GetFloat("SoundVolume");
 		buttonSource.clip = buttonClip;
 		buttonSource.PlayOneShot(startButtonBulletClip);
 	}
 
 	public void playEnemyFireSound(){
-		// Sets the source volume to 0.5, which replaces the slider value until setSoundVolume runs
-		// again.
+		// Sets the source volume to 0.5, which replaces the slider value until setSoundVolume or a
+		// button sound sets it again.
 		buttonSource.volume = 0.5f;
 		buttonSource.clip = buttonClip;
 		buttonSource.PlayOneShot(enemyFireClip);

@@ -130,7 +130,7 @@ public class GamePlayTests : HostTest
 		Play("GamePlayRegion01", "currentLevel=1");
 		Transform pistol = Object("Pistol(Clone)").transform;
 		Vector3 position = pistol.position, before = pistol.forward;
-		Type("wait 0.02");
+		Type("wait 1");
 		Assert.Equal(0f, pistol.forward.y, 4);
 		Assert.Equal(Math.Cos(50 * Math.PI / 180), Vector3.Dot(before, pistol.forward), 4);
 		Assert.Equal(position, pistol.position);
@@ -177,8 +177,9 @@ public class GamePlayTests : HostTest
 		Assert.Contains("scene Loading", printed);
 		Assert.Equal("GamePlayRegion02", Engine.sceneName);
 		Assert.Equal("0 / 14", Text("EnemiesCountLabel"));
-		Play("GameOver", "isFromStage03=1 currentLevel=1", "restartMethod", "wait 0.1");
+		Play("GameOver", "missionComplete=1 isFromStage03=1 currentLevel=1", "restartMethod", "wait 0.1");
 		Assert.Equal("GamePlayRegion03", Engine.sceneName);
+		Assert.Equal("0 / 12", Text("EnemiesCountLabel"));
 		Play("GameOver", "");
 		GameObject sound = Object("SoundController");
 		Type("mainMenuMethod");

@@ -78,6 +78,10 @@ public class MenuTests : HostTest
 		Assert.Equal(-242f, spring.target.x);
 		Assert.Equal(Vector3.zero, Object("MissionsPanel01").transform.localPosition);
 		Assert.Equal(1500f, Object("MissionsPanel02").transform.localPosition.x);
+		// Next goes by the page in view, not by the stage picked last.
+		Type("nextMethod", "wait 1.5", "nextMethod", "wait 1.5", "levelmethod 2", "wait 1.5", "nextMethod", "wait 1.5");
+		Assert.Equal(-1670f, spring.target.x);
+		Assert.Equal(Vector3.zero, Object("MissionsPanel04").transform.localPosition);
 	}
 
 	[Fact]
@@ -201,6 +205,7 @@ public class MenuTests : HostTest
 		Assert.All(sources, s => { Assert.False(s.mute); Assert.Equal(0.3f, s.volume); });
 		Type("settingMethod");
 		Assert.Equal("ButtonClick", sources[1].oneShot.name);
+		Assert.Equal(0.3f, sources[1].volume);
 		Type("playMethod");
 		Assert.Equal("BulletClick", sources[1].oneShot.name);
 	}
