@@ -543,7 +543,7 @@ public class MenuController : MonoBehaviour
 		public void moreGamesMethod()
 		{
 			GameObject.Find("SoundController").GetComponent<SoundController>().playButtonsSound();
-			Application.OpenURL("https://games.example/more-games");
+			Application.OpenURL(Links.MORE_GAMES);
 			Debug.Log("done");
 		}
 		#endregion
@@ -849,8 +849,7 @@ public class MenuController : MonoBehaviour
 
 			// The coroutine yields on the operation, so anything placed after this line runs only
 			// once loading has finished.
-			AsyncOperation async = Application.LoadLevelAsync(levelToLoad);
-			yield return async;
+			yield return Application.LoadLevelAsync(levelToLoad);
 		
 
 		}
@@ -1118,9 +1117,9 @@ public class MenuController : MonoBehaviour
 		/// </summary>
 		public void weaponsStoreMethod()
 		{
-			int weapnoButtonName = Int32.Parse(UIButton.current.name);
+			int weaponButtonName = Int32.Parse(UIButton.current.name);
 
-			switch(weapnoButtonName)
+			switch(weaponButtonName)
 			{
 				case 2:
 					if(PlayerPrefs.GetInt("unlockedRapture") < 1)

@@ -15,7 +15,7 @@ public class SoundController : MonoBehaviour {
 
 
 	void Start () {
-		Screen.sleepTimeout = (int) SleepTimeout.NeverSleep;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 	 	// Kept across scene loads so the background music carries on between scenes.
 	 	DontDestroyOnLoad(gameObject);
 		bgSoundSource.clip = menuBGClip;
@@ -90,17 +90,15 @@ public class SoundController : MonoBehaviour {
 
 	void turnAudioSourcesOff(){
 		// Looked up by name, so renaming the object breaks muting and volume.
-		AudioSource[] a = GameObject.Find("SoundController").GetComponents<AudioSource>();
-		foreach(AudioSource temp in a)
+		foreach(AudioSource source in GameObject.Find("SoundController").GetComponents<AudioSource>())
 		{
-			temp.mute = true;
+			source.mute = true;
 		}
 	}
 	void turnAudioSourcesOn(){
-		AudioSource[] a = GameObject.Find("SoundController").GetComponents<AudioSource>();
-		foreach(AudioSource temp in a)
+		foreach(AudioSource source in GameObject.Find("SoundController").GetComponents<AudioSource>())
 		{
-			temp.mute = false;
+			source.mute = false;
 		}
 	}
 
@@ -142,10 +140,9 @@ public class SoundController : MonoBehaviour {
 	}
 
 	void setSoundVolume(){
-		AudioSource[] a = GameObject.Find("SoundController").GetComponents<AudioSource>();
-		foreach(AudioSource temp in a)
+		foreach(AudioSource source in GameObject.Find("SoundController").GetComponents<AudioSource>())
 		{
-			temp.volume = PlayerPrefs.GetFloat("SoundVolume");
+			source.volume = PlayerPrefs.GetFloat("SoundVolume");
 		}
 	}
 }
