@@ -6,10 +6,6 @@ using UnityEngine;
 
 public static class Scenes
 {
-	/// <summary>The gameplay scenes, by the names the menu loads; all seven share one layout.</summary>
-	static readonly string[] GamePlayScenes = { "GamePlayRegion01", "GamePlayRegion02", "GamePlayRegion03",
-		"GamePlayRegion04new", "GamePlayRegion05new", "GamePlayRegion06new 1", "GamePlayRegion07new 1" };
-
 	/// <summary>Missions on each stage's panel.</summary>
 	const int Missions = 5;
 
@@ -21,7 +17,8 @@ public static class Scenes
 		else if (name == "Loading") Make("LoadingController").AddComponent<LoadingController>();
 		else if (name == "GameOver") GameOver();
 		else if (name == "Inventory") Inventory();
-		else if (GamePlayScenes.Contains(name)) GamePlay();
+		// The seven gameplay scenes, by the names the menu loads, share one layout.
+		else if (LoadingController.stageScenes.Contains(name)) GamePlay();
 		else Debug.LogWarning("no scene named " + name);
 		Console.WriteLine("scene " + name);
 	}

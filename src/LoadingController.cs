@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class LoadingController : MonoBehaviour {
 
-	private string[] stageScenes = {"GamePlayRegion01", "GamePlayRegion02", "GamePlayRegion03", "GamePlayRegion04new", "GamePlayRegion05new", "GamePlayRegion06new 1", "GamePlayRegion07new 1"};
+	public static readonly string[] stageScenes = {"GamePlayRegion01", "GamePlayRegion02", "GamePlayRegion03", "GamePlayRegion04new", "GamePlayRegion05new", "GamePlayRegion06new 1", "GamePlayRegion07new 1"};
 
 	void Start () {
 		for(int i = 0; i < stageScenes.Length; i++)
